@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Barcodes.Tests
+{
+    /// <summary>
+    /// Drives Windows Forms the way a user would: finds controls by their designer names and
+    /// answers the next modal window (message box, dialog) from inside its modal loop.
+    /// </summary>
+    static class Gui
+    {
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Runs act on the next modal form that opens; act closes it.
+        /// </summary>
+        public static void OnModal(Action<Form> act)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (modal == null) return;
+                timer.Dispose();
+                act(modal);
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Closes the next message box and hands back its caption and text.
+        /// </summary>
+        public static void OnMessage(Action<string, string> check)
+        {
+            OnModal(box =>
+            {
+                check(box.Text, Field<string>(box, "msgbox_text"));
+                box.Close();
+            });
+        }
+
+        public static void Click(Form form, string buttonText)
+        {
+            All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == buttonText).PerformClick();
+        }
+
+        public static System.Collections.Generic.IEnumerable<Control> All(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                yield return c;
+                foreach (Control inner in All(c)) yield return inner;
+            }
+        }
+    }
+}
