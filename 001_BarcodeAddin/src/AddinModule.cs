@@ -253,6 +253,11 @@ namespace BarcodeAddin {
 		private void adxCBQuickButton_Click(object sender)
 		{
 			sBarcodeName = frmInsert.BarcodeType;
+			// The encoder and its options come from the dialog, as in adxCBInsertButton_Click.
+			bReadable = frmInsert.HR;
+			bCheckDigit = frmInsert.CD;
+			bMaskBearer = frmInsert.Mask;
+			if (!SetupBarcode()) return;
 			// An addon is possible only for EAN and UPC types with readable text, matching the
 			// ribbon rule in adxRibbonBarcodeType_OnAction.
 			bool bAddon = (sBarcodeName == "EAN 8" || sBarcodeName == "EAN 13" || sBarcodeName == "UPC A" || sBarcodeName == "UPC E") && frmInsert.HR;
