@@ -1,7 +1,8 @@
 // Plain stand-in for the Add-in Express framework (AddinExpress.MSO), which no registry serves:
 // only the members that the add-in and worksheet-function modules use, plus what a host needs to
-// drive a module: load and unload it, raise the host's events through its event components, and
-// act on its ribbon and command-bar controls as a user would.
+// drive a module: load and unload it, raise the host's events through its event components, act
+// on its ribbon and command-bar controls as a user would, and say whether the Function Wizard is
+// open.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -162,6 +163,103 @@ namespace AddinExpress.MSO
         {
             if (AddinBeginShutdown != null) AddinBeginShutdown(this, EventArgs.Empty);
         }
+    }
+
+    /// <summary>
+    /// A module of Excel worksheet functions: Excel calls the public static methods of its nested
+    /// XLLContainer class by the FunctionName of each function descriptor.
+    /// </summary>
+    public class ADXXLLModule : ADXModuleBase
+    {
+        private static readonly Dictionary<System.Reflection.Assembly, ADXXLLModule> loaded =
+            new Dictionary<System.Reflection.Assembly, ADXXLLModule>();
+
+        /// <summary>
+        /// The module of the calling assembly: Excel keeps each module apart, so each sees its own.
+        /// </summary>
+        public static ADXXLLModule CurrentInstance
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                ADXXLLModule module;
+                loaded.TryGetValue(System.Reflection.Assembly.GetCallingAssembly(), out module);
+                return module;
+            }
+        }
+
+        /// <summary>
+        /// True while Excel's Function Wizard is open; the host sets it.
+        /// </summary>
+        public bool IsInFunctionWizard { get; set; }
+
+        public static void RegisterXLLInternal(Type t)
+        {
+            ADXRegistry.Register(t, true);
+        }
+
+        public static void UnregisterXLLInternal(Type t)
+        {
+            ADXRegistry.Register(t, false);
+        }
+
+        public override void Load(object hostApplication, ADXOfficeHostApp hostType, int majorVersion)
+        {
+            base.Load(hostApplication, hostType, majorVersion);
+            loaded[GetType().Assembly] = this;
+        }
+    }
+
+    public class ADXExcelFunctionCategory : Component
+    {
+        private readonly List<ADXExcelFunctionDescriptor> descriptors = new List<ADXExcelFunctionDescriptor>();
+
+        public ADXExcelFunctionCategory(IContainer container)
+        {
+            container.Add(this);
+        }
+
+        public string CategoryName { get; set; }
+
+        public List<ADXExcelFunctionDescriptor> FunctionDescriptors
+        {
+            get { return descriptors; }
+        }
+    }
+
+    public class ADXExcelFunctionDescriptor : Component
+    {
+        public ADXExcelFunctionDescriptor(IContainer container)
+        {
+            container.Add(this);
+        }
+
+        public string Description { get; set; }
+        public string FunctionName { get; set; }
+    }
+
+    /// <summary>
+    /// A reference to cells, as Excel passes it for a reference argument.
+    /// </summary>
+    public class ADXExcelRef
+    {
+        public ADXExcelRef(string address)
+        {
+            Address = address;
+        }
+
+        public string Address { get; private set; }
+    }
+
+    /// <summary>
+    /// Excel's error values; a function returns one to show #NULL! or #VALUE! in its cell.
+    /// </summary>
+    public enum ADXExcelError
+    {
+        xlErrNull = 0,
+        xlErrValue = 15,
+        adxErrNull = xlErrNull,
+        adxErrValue = xlErrValue
     }
 
     /// <summary>

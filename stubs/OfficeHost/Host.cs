@@ -1,7 +1,8 @@
 // Example host that does Office's part for the add-in modules, and no more: it registers and loads
 // them into the Excel or Word stand-in of a chosen major version, opens and closes workbooks and
 // documents, lets a user fill cells or type and select text, acts on the add-in's ribbon and
-// command-bar controls by caption, answers its dialogs, and prints what the user would see.
+// command-bar controls by caption, answers its dialogs, calls worksheet functions, and prints
+// what the user would see.
 // Commands come one a line, typed or piped from a file; see Help below.
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,10 @@ namespace OfficeHost
   choose CAPTION ITEM | text CAPTION VALUE | check CAPTION | click CAPTION | ribbon
                                       act on the add-in's controls, print them
   dialog LABEL VALUE | dialog BUTTON  answers for the next dialog
+  wizard on|off                       Excel: say whether the Function Wizard is open
+  call FUNCTION ARG...                Excel: call a worksheet function; an argument is a number,
+                                      TRUE, FALSE, {a,b} (a range), missing, null, ref:A1, or text
+                                      ('text keeps text); prints what the cell shows
   quit                                unload the modules and stop";
 
         private readonly TextWriter output;
@@ -176,6 +181,13 @@ namespace OfficeHost
                 case "ribbon":
                     PrintControls();
                     break;
+                case "wizard":
+                    foreach (var xll in modules.OfType<ADXXLLModule>()) xll.IsInFunctionWizard = a[1] == "on";
+                    break;
+                case "call":
+                    object result = Call(a[1], a.Skip(2).Select(Argument).ToArray());
+                    output.WriteLine(result is ADXExcelError ? ((ADXExcelError)result == ADXExcelError.xlErrNull ? "#NULL!" : "#VALUE!") : Format(result));
+                    break;
                 case "dialog":
                     answers.Add(a.Skip(1).ToArray());
                     break;
@@ -200,11 +212,56 @@ namespace OfficeHost
             {
                 var module = (ADXModuleBase)Activator.CreateInstance(t);
                 var addin = module as ADXAddinModule;
-                if (addin != null && (addin.SupportedApps & type) == 0) continue;
+                if (addin != null ? (addin.SupportedApps & type) == 0 : type != ADXOfficeHostApp.ohaExcel) continue;
                 modules.Add(module);
                 Guarded(() => module.Load(app, type, majorVersion));
                 output.WriteLine("loaded " + module.AddinName);
             }
+        }
+
+        /// <summary>
+        /// Calls a worksheet function by its registered name, as Excel does: the public static
+        /// method of the module's XLLContainer, with omitted arguments missing.
+        /// </summary>
+        private object Call(string name, object[] args)
+        {
+            foreach (var xll in modules.OfType<ADXXLLModule>())
+                if (xll.Components<ADXExcelFunctionDescriptor>().Any(d => d.FunctionName == name))
+                {
+                    MethodInfo function = xll.GetType().GetNestedType("XLLContainer", BindingFlags.Public | BindingFlags.NonPublic).GetMethod(name);
+                    object[] full = function.GetParameters().Select((p, i) => i < args.Length ? args[i] : Missing.Value).ToArray();
+                    // A delegate passes Missing on as a value, where reflection would take it for "use the default".
+                    if (full.Length == 1)
+                        return ((Func<object, object>)Delegate.CreateDelegate(typeof(Func<object, object>), function))(full[0]);
+                    return ((Func<object, object, object>)Delegate.CreateDelegate(typeof(Func<object, object, object>), function))(full[0], full[1]);
+                }
+            return "#NAME?";
+        }
+
+        /// <summary>
+        /// An argument of the kind Excel passes: a number, TRUE or FALSE, a range {a,b,...} of
+        /// values, missing, null, a reference ref:A1, or text ('text keeps text).
+        /// </summary>
+        private static object Argument(string word)
+        {
+            double number;
+            if (word.StartsWith("'")) return word.Substring(1);
+            if (word.StartsWith("{") && word.EndsWith("}"))
+            {
+                string[] values = word.Substring(1, word.Length - 2).Split(',');
+                var range = new object[1, values.Length];
+                for (int i = 0; i < values.Length; i++) range[0, i] = Argument(values[i]);
+                return range;
+            }
+            if (word.StartsWith("ref:")) return new ADXExcelRef(word.Substring(4));
+            switch (word.ToLowerInvariant())
+            {
+                case "missing": return Missing.Value;
+                case "null": return null;
+                case "true": return true;
+                case "false": return false;
+            }
+            return double.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? (object)number : word;
         }
 
         /// <summary>
