@@ -22,14 +22,15 @@ namespace Barcodes.Tests
         }
 
         /// <summary>
-        /// Runs act on the next modal form that opens; act closes it.
+        /// Runs act on the next modal form that opens (not one already open); act closes it.
         /// </summary>
         public static void OnModal(Action<Form> act)
         {
+            var open = Application.OpenForms.Cast<Form>().ToList();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !open.Contains(f));
                 if (modal == null) return;
                 timer.Dispose();
                 act(modal);
