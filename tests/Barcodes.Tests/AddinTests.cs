@@ -164,7 +164,11 @@ namespace Barcodes.Tests
         [Fact]
         public void Office_2003_Insert_Barcode_dialog_and_Quick_Barcode_encode_the_same()
         {
-            Run("start excel 11", "open", "select B1",
+            // Quick Barcode works from the dialog's choices before the dialog was ever used.
+            Run("start excel 11", "open", "set A1 1234", "select A1", "click \"Quick Barcode\"");
+            Assert.Equal("\u00AB,Br\u00AE", Cell("A1").Value2);
+            Assert.Equal("BC 128", Cell("A1").Font.Name);
+            Run("select B1",
                 "dialog \"Barcode Type\" \"UPC A\"", "dialog \"Data to Encode\" 03600029145", "dialog \"Human Readable\" on",
                 "dialog Height Mid", "dialog OK", "click \"Insert Barcode\"");
             Assert.Equal("Q(\u00A136000-CJBEFs(S", Cell("B1").Value2);
