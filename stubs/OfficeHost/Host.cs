@@ -316,14 +316,11 @@ namespace OfficeHost
                 output.WriteLine("Office " + version + " has no ribbon");
                 return null;
             }
-            foreach (var pair in RibbonControls().Where(p => p.Value.Caption == caption && p.Value is T))
-            {
-                if (!pair.Key.Visible) output.WriteLine("The " + pair.Key.Caption + " tab is not shown");
-                else if (!pair.Value.Enabled) output.WriteLine(caption + " is not available");
-                else return (T)pair.Value;
-                return null;
-            }
-            output.WriteLine("No control " + caption);
+            var pair = RibbonControls().FirstOrDefault(p => p.Value.Caption == caption && p.Value is T);
+            if (pair.Value == null) output.WriteLine("No control " + caption);
+            else if (!pair.Key.Visible) output.WriteLine("The " + pair.Key.Caption + " tab is not shown");
+            else if (!pair.Value.Enabled) output.WriteLine(caption + " is not available");
+            else return (T)pair.Value;
             return null;
         }
 
@@ -335,15 +332,12 @@ namespace OfficeHost
                 if (button != null) button.PerformClick();
                 return;
             }
-            foreach (var bar in Each<ADXCommandBar>())
-                foreach (var button in bar.Controls.OfType<ADXCommandBarButton>().Where(b => b.Caption == caption))
-                {
-                    if (!bar.Visible) output.WriteLine("The " + bar.CommandBarName + " bar is not shown");
-                    else if (!button.Visible || !button.Enabled) output.WriteLine(caption + " is not available");
-                    else button.PerformClick();
-                    return;
-                }
-            output.WriteLine("No control " + caption);
+            var bar = Each<ADXCommandBar>().FirstOrDefault(b => b.Controls.Any(c => c.Caption == caption));
+            var barButton = bar == null ? null : bar.Controls.OfType<ADXCommandBarButton>().FirstOrDefault(b => b.Caption == caption);
+            if (barButton == null) output.WriteLine("No control " + caption);
+            else if (!bar.Visible) output.WriteLine("The " + bar.CommandBarName + " bar is not shown");
+            else if (!barButton.Visible || !barButton.Enabled) output.WriteLine(caption + " is not available");
+            else barButton.PerformClick();
         }
 
         private void PrintControls()
@@ -438,7 +432,10 @@ namespace OfficeHost
             }
         }
 
-        private static IEnumerable<Control> All(Control root)
+        /// <summary>
+        /// Every control on a form, nested ones included.
+        /// </summary>
+        public static IEnumerable<Control> All(Control root)
         {
             foreach (Control c in root.Controls)
             {

@@ -182,7 +182,7 @@ namespace Barcodes.Tests
                 Gui.Find<TextBox>(dlg, "tbMargin").Text = "5";
                 Gui.OnModal(save =>
                 {
-                    ComboBox[] boxes = Gui.All(save).OfType<ComboBox>().ToArray();
+                    ComboBox[] boxes = OfficeHost.Host.All(save).OfType<ComboBox>().ToArray();
                     boxes.Single(b => b.DropDownStyle == ComboBoxStyle.DropDownList && b.Items.Count == 2).SelectedIndex = type == "png" ? 0 : 1;
                     boxes.First(b => b.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                     Gui.Click(save, "Save");
@@ -293,7 +293,7 @@ namespace Barcodes.Tests
             string text = null;
             Gui.OnModal(about =>
             {
-                text = string.Join("|", Gui.All(about).OfType<Label>().Select(l => l.Text));
+                text = string.Join("|", OfficeHost.Host.All(about).OfType<Label>().Select(l => l.Text));
                 Gui.Click(about, "OK");
             });
             Message m = Message.Create(form.Handle, 0x112, (IntPtr)1, IntPtr.Zero);

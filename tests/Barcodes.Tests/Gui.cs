@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using OfficeHost;
 
 namespace Barcodes.Tests
 {
@@ -52,16 +53,7 @@ namespace Barcodes.Tests
 
         public static void Click(Form form, string buttonText)
         {
-            All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == buttonText).PerformClick();
-        }
-
-        public static System.Collections.Generic.IEnumerable<Control> All(Control root)
-        {
-            foreach (Control c in root.Controls)
-            {
-                yield return c;
-                foreach (Control inner in All(c)) yield return inner;
-            }
+            Host.All(form).OfType<Button>().First(b => b.Text.Replace("&", "") == buttonText).PerformClick();
         }
     }
 }
