@@ -159,6 +159,9 @@ namespace Barcoder
         public fBarcoderMain()
         {
             InitializeComponent();
+            // Mono gives a TextBox its own edit menu and shows it before the ContextMenuStrip, so the
+            // control-code menu would never open on a right-click. On .NET this is already null.
+            tbDataIn.ContextMenu = null;
             bool bI2o5Found = false;
             bool bC39Found = false;
             bool bEan8Found = false;

@@ -130,10 +130,29 @@ namespace Barcodes.Tests
             Assert.Equal("(0a63ib-DDDJDB(", Encoded);
         }
 
+        private static void Send(Control control, int msg, IntPtr wParam, IntPtr lParam)
+        {
+            object[] message = { Message.Create(control.Handle, msg, wParam, lParam) };
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, message);
+        }
+
+        private ContextMenuStrip RightClick()
+        {
+            TextBox data = Get<TextBox>("tbDataIn");
+            // Should a modal menu open instead, a click on the form closes it after 2 s, so the test fails rather than waits.
+            using (new System.Threading.Timer(_ => form.BeginInvoke((Action)(() => Send(form, 0x0201, new IntPtr(1), IntPtr.Zero))),
+                null, 2000, System.Threading.Timeout.Infinite))
+            {
+                // A right-click reaches the box as WM_CONTEXTMENU; a point of (-1, -1) lets the box place the menu.
+                Send(data, 0x007B, data.Handle, new IntPtr(-1));
+            }
+            Assert.True(data.ContextMenuStrip.Visible, "a right-click opens the control-code menu");
+            return data.ContextMenuStrip;
+        }
+
         private void ClickMenu(string item)
         {
-            ContextMenuStrip menu = Get<TextBox>("tbDataIn").ContextMenuStrip;
-            menu.Show(Get<TextBox>("tbDataIn"), Point.Empty);
+            ContextMenuStrip menu = RightClick();
             // A click on an item reaches the menu as ItemClicked, which Mono's PerformClick skips.
             typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu,
                 new object[] { new ToolStripItemClickedEventArgs(menu.Items.Cast<ToolStripItem>().First(i => i.Text == item)) });
@@ -144,6 +163,13 @@ namespace Barcodes.Tests
         public void The_control_code_menu_inserts_tokens_at_the_caret()
         {
             TextBox data = Get<TextBox>("tbDataIn");
+            Choose("Code 128 Auto", false);
+            data.Text = "AB";
+            data.SelectionStart = 2;
+            ClickMenu("NUL");
+            Assert.Equal("AB~000", data.Text);
+            Assert.Equal(new Alvitia.Barcodes.BarcodeCode128().Auto("AB~000"), Encoded);
+
             Choose("Code 128 Set B", false);
             data.Text = "AB";
             data.SelectionStart = 1;
@@ -159,6 +185,8 @@ namespace Barcodes.Tests
             data.Text = "A";
             data.SelectionStart = 1;
             ClickMenu("DEL");
+            // Code 39 offers the control characters alone: NUL to US, then DEL.
+            Assert.Equal(33, data.ContextMenuStrip.Items.Count);
             Assert.Equal("A~127", data.Text);
             Assert.Equal("*A%T*", Encoded);
         }
