@@ -324,9 +324,7 @@ namespace Barcodes.Tests
                 text = string.Join("|", OfficeHost.Host.All(about).OfType<Label>().Select(l => l.Text));
                 Gui.Click(about, "OK");
             });
-            Message m = Message.Create(form.Handle, 0x112, (IntPtr)1, IntPtr.Zero);
-            typeof(Form).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(form, new object[] { m });
+            Send(form, 0x112, (IntPtr)1, IntPtr.Zero);
             Assert.Equal("Alvitia Barcoder|Version 5.0.0.0", text);
         }
     }
