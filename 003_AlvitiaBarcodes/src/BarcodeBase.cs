@@ -286,7 +286,7 @@ namespace Alvitia.Barcodes
 				string[] sEncode = new string[] { "11000",
 										  "10100",
 										  "10010",
-										  "11100",
+										  "10001",
 										  "01100",
 										  "00110",
 										  "00011",
@@ -355,9 +355,9 @@ namespace Alvitia.Barcodes
 			int iCharcode;
 			foreach (char c in sData)
 			{
-				// Convert.ToInt16 takes the UTF-16 code unit, so any character above 126,
+				// Convert.ToInt32 takes the UTF-16 code unit, so any character above 126,
 				// including non-Latin text, is rejected.
-				iCharcode = Convert.ToInt16(c);
+				iCharcode = Convert.ToInt32(c);
 				if (iCharcode < min || iCharcode > max)
 				{
 					sMessage = "Invalid data";

@@ -556,6 +556,7 @@ namespace Alvitia.Barcodes
 				if (cFirst)											// prefix C
 				{
 					i = processC(i, false);
+					cFirst = false;
 				}
 
 				// switch to A or B
@@ -818,6 +819,12 @@ namespace Alvitia.Barcodes
 									case "CC":
 										bSetC = true;
 										dMode = 3;
+										break;
+
+									// Switch to CodeA or CodeB
+									case "CA":
+									case "CB":
+										dMode = (element == "CA") ? 1 : 2;
 										break;
 
 									// FNC4

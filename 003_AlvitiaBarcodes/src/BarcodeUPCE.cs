@@ -82,21 +82,29 @@ namespace Alvitia.Barcodes
 
             string sLoc;
             // Digits 3 to 5 decide the reduction; the last kept digit records which rule was used
-            // (0-2, 3, 4, or the sixth digit itself).
+            // (0-2, 3, 4, or the sixth digit itself). Each rule drops leading zeros of the
+            // five-digit product number, so it applies only while that number is small enough.
             string sDec = sData.Substring(2, 3);
+            int nProduct = int.Parse(sData.Substring(5, 5));
             // IndexOf on a space-separated list also matches across spaces, e.g. "0 1" would
             // match, so an input like that takes this branch.
-            if ("000 100 200".IndexOf(sDec) != -1)
+            if ("000 100 200".IndexOf(sDec) != -1 && nProduct < 1000)
                 sLoc = sData.Substring(0, 2) + sData.Substring(7, 3) + sData.Substring(2, 1);
-            else if ("300 400 500 600 700 800 900".IndexOf(sDec) != -1)
+            else if ("300 400 500 600 700 800 900".IndexOf(sDec) != -1 && nProduct < 100)
                 sLoc = sData.Substring(0, 3) + sData.Substring(8, 2) + "3";
             else
             {
                 sDec = sData.Substring(3, 2);
-                if ("10 20 30 40 50 60 70 80 90".IndexOf(sDec) != -1)
+                if ("10 20 30 40 50 60 70 80 90".IndexOf(sDec) != -1 && nProduct < 10)
                     sLoc = sData.Substring(0, 4) + sData.Substring(9, 1) + "4";
-                else
+                else if (nProduct >= 5 && nProduct < 10)
                     sLoc = sData.Substring(0, 5) + sData.Substring(9, 1);
+                else
+                {
+                    sEncoded = "";
+                    sMessage = "Data cannot be reduced to UPC E";
+                    return false;
+                }
             }
             sEncoded = "(";
             // Parity pattern by check digit: "E" maps the digit to 'a' plus the digit; "O" keeps
@@ -128,6 +136,7 @@ namespace Alvitia.Barcodes
         internal override bool encodeData(string sData, string sAddonData, out string sEncoded, bool bReadable, out string sMessage)
         {
             bool bOK = encodeData(sData, out sEncoded, bReadable, false, false, out sMessage);
+            if (!bOK) return false;
 
             string sEncAdd =" " + encodeAddonData(sAddonData);
             // Drops the last character of the add-on output before appending.

@@ -18,6 +18,10 @@ namespace Barcodes.Tests
             // Four digits go to Set C as pairs 12 and 34: (105 + 12 + 68) % 103 = 82.
             Assert.Equal("\u00AB,Br\u00AE", bc.Auto("1234"));
             Assert.Equal(bc.Auto("1234"), bc.encode("1234"));
+            // A second run of four digits after letters switches to Set C again and back to B.
+            Assert.Equal("\u00AB,B\u00A6AB\u00A5Xn\u00A6CJ\u00AE", bc.Auto("1234AB5678C"));
+            // After Code A, FNC4 is Set A's value 101, drawn at 167.
+            Assert.Equal("\u00AAab\u00A7abc\u00A7A\u00A1\u00AE", bc.Auto("ab~001~002~003^F4A"));
         }
 
         [Fact]

@@ -46,6 +46,8 @@ namespace Barcodes.Tests
             // UPC E takes exactly ten digits, with no room for a check digit.
             var upce = new BarcodeUPCE();
             AssertRejected(upce, upce.UPCE("42100005264"), "Data must contain 10 numbers");
+            // Ten digits that no zero-suppression rule fits can't be reduced to six.
+            AssertRejected(upce, upce.UPCE("1234567890"), "Data cannot be reduced to UPC E");
         }
 
         [Fact]
@@ -58,6 +60,9 @@ namespace Barcodes.Tests
             // "12345": 3 + 18 + 9 + 36 + 15 = 81 gives parity 10100.
             Assert.Equal("Q(\u00A136000-CJBEFs(S+\u00C2*\u00CD*\u00C4*\u00CF*\u00D0=",
                 new BarcodeUPCA().encodeAddon("03600029145", "12345", true));
+            // "00001" weighs 3, parity 10001.
+            Assert.Equal("Q(\u00A136000-CJBEFs(S+\u00C1*\u00CB*\u00CB*\u00CB*\u00C2=",
+                new BarcodeUPCA().encodeAddon("03600029145", "00001", true));
             // UPC E drops the closing character of its add-on.
             Assert.Equal("(e2fc61) +\u00CC*\u00CD", new BarcodeUPCE().UPCEADDON("4210000526", "12"));
         }
@@ -85,6 +90,7 @@ namespace Barcodes.Tests
             // ~065 is the letter A itself.
             Assert.Equal(bc.SetB("A"), bc.SetB("~065"));
             AssertRejected(bc, bc.Auto("caf\u00E9"), "Invalid data");
+            AssertRejected(bc, bc.Auto("\uD55C"), "Invalid data");
         }
 
         [Fact]
