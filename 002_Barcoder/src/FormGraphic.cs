@@ -35,13 +35,22 @@ namespace Barcoder
             tbMargin.Text = nMargin.ToString();
         }
 
+        /// <summary>
+        /// OK is enabled only while all three boxes hold numbers, so no field is read as 0.
+        /// </summary>
+        private bool allValid()
+        {
+            int n;
+            return Int32.TryParse(tbWidth.Text, out n) && Int32.TryParse(tbHeight.Text, out n) && Int32.TryParse(tbMargin.Text, out n);
+        }
+
         private void tbWidth_TextChanged(object sender, EventArgs e)
         {
             // TryParse writes straight into the public field, so the field holds 0 while the text
             // is not a number. The caller reads these fields after OK.
             if (Int32.TryParse(tbWidth.Text, out nWidth))
             {
-                btOK.Enabled = true;
+                btOK.Enabled = allValid();
             }
             else
             {
@@ -53,7 +62,7 @@ namespace Barcoder
         {
             if (Int32.TryParse(tbHeight.Text, out nHeight))
             {
-                btOK.Enabled = true;
+                btOK.Enabled = allValid();
             }
             else
             {
@@ -65,7 +74,7 @@ namespace Barcoder
         {
             if (Int32.TryParse(tbMargin.Text, out nMargin))
             {
-                btOK.Enabled = true;
+                btOK.Enabled = allValid();
             }
             else
             {

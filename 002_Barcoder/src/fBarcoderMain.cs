@@ -813,6 +813,7 @@ namespace Barcoder
             {
                 image.Save(sFileName, iFormat);
             }
+            image.Dispose();
         }
 
         private ImageCodecInfo GetEncoder(ImageFormat format)
@@ -1172,12 +1173,13 @@ namespace Barcoder
                         if (!bcBatch.IsReadable())
                         {
                             // A header may ask for readable text or a check digit, but an encoder
-                            // without support turns the option off.
+                            // without the choice decides, as in single mode (setOptions): readable
+                            // text off, check digit on.
                             bBatchReadable = false;
                         }
                         if (!bcBatch.IsCheckDigit())
                         {
-                            bBatchCheckDigit = false;
+                            bBatchCheckDigit = true;
                         }
                         bFirstLine = false;
                     }

@@ -202,11 +202,14 @@ namespace Barcodes.Tests
 
         private void SaveGraphic(string file, string type)
         {
+            bool okWhileWidthInvalid = true;
             Gui.OnModal(dlg =>
             {
                 Assert.IsType<FormGraphic>(dlg);
-                Gui.Find<TextBox>(dlg, "tbWidth").Text = "300";
+                Gui.Find<TextBox>(dlg, "tbWidth").Text = "x";
                 Gui.Find<TextBox>(dlg, "tbHeight").Text = "60";
+                okWhileWidthInvalid = Gui.Find<Button>(dlg, "btOK").Enabled;
+                Gui.Find<TextBox>(dlg, "tbWidth").Text = "300";
                 Gui.Find<TextBox>(dlg, "tbMargin").Text = "5";
                 Gui.OnModal(save =>
                 {
@@ -218,6 +221,7 @@ namespace Barcodes.Tests
                 Gui.Click(dlg, "OK");
             });
             Get<Button>("btGraphic").PerformClick();
+            Assert.False(okWhileWidthInvalid, "OK stays disabled while Width is not a number");
         }
 
         [Fact]
