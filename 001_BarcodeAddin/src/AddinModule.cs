@@ -83,8 +83,8 @@ namespace BarcodeAddin {
 			// disabled in SetupRibbon or SetupCommandBar. Settings are then not saved on shutdown.
 			bAddinEnabled = (bBC128 | bBC39 | bBC8 | bBC13 | bI25 | bUPCA | bUPCE);
 
-			// The instance is created before LoadSettings because, when no settings file exists,
-			// LoadSettings fills in defaults on this object rather than creating one.
+			// The instance is created before LoadSettings because, when no settings file exists or
+			// it can't be read, LoadSettings fills in defaults on this object rather than creating one.
 			mySettings = new BarcodeSettings();
 			LoadSettings();
 
@@ -309,7 +309,8 @@ namespace BarcodeAddin {
 				Excel.Range objRange1 = null;
 				Excel.Range objRange2 = null;
 				// Screen updating is turned off while several formatting properties are set, and
-				// it is turned back on after the COM objects are released.
+				// it is turned back on after the COM objects are released, even when the selection
+				// is not a range.
 				ExcelApp.ScreenUpdating = false;
 
 				try
@@ -342,9 +343,8 @@ namespace BarcodeAddin {
 					if (objRange2 != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRange2);
 					if (objRange1 != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRange1);
 					if (objRngSel != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRngSel);
+					ExcelApp.ScreenUpdating = true;
 				}
-
-				ExcelApp.ScreenUpdating = true;
 			}
 			else
 			if (this.HostType == AddinExpress.MSO.ADXOfficeHostApp.ohaWord)
@@ -515,9 +515,8 @@ namespace BarcodeAddin {
 					if (objRange2 != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRange2);
 					if (objRange1 != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRange1);
 					if (objRngSel != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRngSel);
+					ExcelApp.ScreenUpdating = true;
 				}
-
-				ExcelApp.ScreenUpdating = true;
 			}
 			else
 			if (this.HostType == AddinExpress.MSO.ADXOfficeHostApp.ohaWord)
@@ -1226,17 +1225,26 @@ namespace BarcodeAddin {
 			if (appdPath == null) appdPath = System.Environment.GetEnvironmentVariable("AppData");
 			string settingsPath = appdPath + "\\BarcodeAddin\\";
 			string settingsFile = settingsPath + "Settings" + ((HostType == AddinExpress.MSO.ADXOfficeHostApp.ohaWord) ? "W" : "X") + ".xml";
+			bool bLoaded = false;
 			if (System.IO.File.Exists(settingsFile))
 			{
 				System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(BarcodeSettings));
 				System.IO.FileStream fileStream = new System.IO.FileStream(settingsFile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-				mySettings = (BarcodeSettings)serializer.Deserialize(fileStream);
-				fileStream.Close();
+				try
+				{
+					mySettings = (BarcodeSettings)serializer.Deserialize(fileStream);
+					bLoaded = true;
+				}
+				catch (InvalidOperationException) { }
+				finally
+				{
+					fileStream.Close();
+				}
 			}
-            else
+			if (!bLoaded)
             {
-				// Defaults used when no file exists: no type (so the first listed type is used),
-				// options off, Regular height and 12 pt.
+				// Defaults used when no file exists or it can't be read: no type (so the first
+				// listed type is used), options off, Regular height and 12 pt.
 				mySettings.BarcodeType = "";
 				mySettings.CheckDigit = mySettings.MaskBearer = mySettings.Readable = false;
 				mySettings.FontHeight = 1;
@@ -1266,7 +1274,9 @@ namespace BarcodeAddin {
 				mySettings.CheckDigit = bCheckDigit;
 				mySettings.MaskBearer = bMaskBearer;
 				mySettings.FontHeight = this.adxRibbonHeight.SelectedItemIndex;
-				mySettings.PointSize = Convert.ToDouble(this.adxRibbonSize.Text);
+				// A size that is not a number keeps the saved one, so the other choices are saved.
+				double dbSize;
+				if (double.TryParse(this.adxRibbonSize.Text, out dbSize)) mySettings.PointSize = dbSize;
 			}
             else
             {
@@ -1310,10 +1320,7 @@ namespace BarcodeAddin {
 					this.adxCBBarcode.Visible = false;
 				}
 			}
-			else
-			{
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(workbooks);
-			}
+			System.Runtime.InteropServices.Marshal.ReleaseComObject(workbooks);
 		}
 
 		private void adxWordEvents_DocumentBeforeClose(object sender, AddinExpress.MSO.ADXHostBeforeActionEventArgs e)

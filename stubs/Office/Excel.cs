@@ -1,6 +1,6 @@
 // Plain stand-in for the Excel object model: an application with workbooks, each with one sheet
 // of cells that keep their value, displayed text, font and row height, and a selection of one or
-// more rectangular areas. Only the members the add-in calls, plus what a host needs to set it up.
+// more rectangular areas, or of a chart. Only the members the add-in calls, plus what a host needs to set it up.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -96,7 +96,7 @@ namespace Excel
             Selection = get_Range("A1");
         }
 
-        public Range Selection { get; private set; }
+        public object Selection { get; private set; }
 
         /// <summary>
         /// A range from an address such as "A1", "A1:B3" or "A1:A2,C4".
@@ -117,6 +117,14 @@ namespace Excel
         public void Select(string address)
         {
             Selection = get_Range(address);
+        }
+
+        /// <summary>
+        /// Selects a chart on the sheet, so the selection is not a range.
+        /// </summary>
+        public void SelectChart()
+        {
+            Selection = new object();
         }
 
         /// <summary>

@@ -22,7 +22,8 @@ namespace OfficeHost
   register PATH | unregister PATH     register a module assembly (its [ComRegisterFunction]s)
   start excel|word VERSION            start the host (16: ribbon, 11: command bar) and load modules
   open | close                        open a new, or close the active, workbook or document
-  set CELL VALUE | select ADDRESS     Excel: fill a cell ('text keeps text); select cells (A1:B2,D4)
+  set CELL VALUE | select ADDRESS     Excel: fill a cell ('text keeps text); select cells (A1:B2,D4),
+                                      or a chart (select chart)
   cells                               Excel: print the filled cells
   type TEXT | select START END | find TEXT | doc
                                       Word: type, select by position or text, print text and fonts
@@ -139,7 +140,8 @@ namespace OfficeHost
                         double.TryParse(a[2], NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? (object)number : a[2];
                     break;
                 case "select":
-                    if (Excel != null) Excel.ActiveWorkbook.ActiveSheet.Select(a[1]);
+                    if (Excel != null && a[1] == "chart") Excel.ActiveWorkbook.ActiveSheet.SelectChart();
+                    else if (Excel != null) Excel.ActiveWorkbook.ActiveSheet.Select(a[1]);
                     else
                     {
                         Word.Selection.Start = 0;

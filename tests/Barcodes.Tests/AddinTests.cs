@@ -124,6 +124,9 @@ namespace Barcodes.Tests
             Assert.Contains("Message (Barcode Addin): Error: Invalid data - Numeric only",
                 Run("select D4", "text \"Data to Encode\" 40063813339A", "click \"Insert Barcode\""));
             Assert.Null(Cell("D4").Value2);
+            // With a chart selected there is no cell to write to, and screen updating comes back on.
+            Run("select chart", "text \"Data to Encode\" 400638133393", "click \"Insert Barcode\"");
+            Assert.True(host.Excel.ScreenUpdating);
         }
 
         [Fact]
@@ -153,6 +156,8 @@ namespace Barcodes.Tests
             Assert.Equal("U(0a63ib-DDDJDB( +\u00CC*\u00CD=", Cell("C5").Value2);
             Assert.Equal("bad~", Cell("D5").Value2);
             Assert.Equal("Calibri", Cell("D5").Font.Name);
+            Run("select chart", "click \"Quick Encode\"");
+            Assert.True(host.Excel.ScreenUpdating);
             Run("quit");
 
             host = new Host(dir, output);
