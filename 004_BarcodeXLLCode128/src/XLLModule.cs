@@ -244,14 +244,14 @@ namespace BarcodeXLLCode128
 				if(bInWizard) 
 					sData = "Missing"; 
 				else
-					sData = ADXExcelError.xlErrNull;
+					sData = ADXExcelError.xlErrorNull;
 			}
 			else if(arg == null) 
 			{ 
 				if(bInWizard) 
 					sData = "Null"; 
 				else
-					sData = ADXExcelError.xlErrNull;
+					sData = ADXExcelError.xlErrorNull;
 			}
 			else if(arg is ADXExcelRef)
 				sData = (bInWizard ? "ERROR" : "");
@@ -275,7 +275,7 @@ namespace BarcodeXLLCode128
 				if (CurrentInstance.IsInFunctionWizard)
 					return sError;
 				else
-					return ADXExcelError.xlErrValue;
+					return ADXExcelError.xlErrorValue;
 			}
 			return sEncoded;
 		}

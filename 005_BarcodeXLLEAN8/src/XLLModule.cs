@@ -167,14 +167,14 @@ namespace BarcodeXLLEAN8
                 if (bInWizard == true)
                     sData = "Missing";
                 else
-                    sData = ADXExcelError.adxErrNull;
+                    sData = ADXExcelError.xlErrorNull;
             }
             else if (arg == null)
             {
                 if (bInWizard == true)
                     sData = "Null";
                 else
-                    sData = ADXExcelError.adxErrNull;
+                    sData = ADXExcelError.xlErrorNull;
             }
             else if (arg is ADXExcelRef)
             {
@@ -197,7 +197,7 @@ namespace BarcodeXLLEAN8
                 if (XLLModule.CurrentInstance.IsInFunctionWizard)
                     return sError;
                 else
-                    return ADXExcelError.adxErrValue;
+                    return ADXExcelError.xlErrorValue;
             }
             else
                 return sEncoded;

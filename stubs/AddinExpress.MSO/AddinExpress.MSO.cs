@@ -256,10 +256,8 @@ namespace AddinExpress.MSO
     /// </summary>
     public enum ADXExcelError
     {
-        xlErrNull = 0,
-        xlErrValue = 15,
-        adxErrNull = xlErrNull,
-        adxErrValue = xlErrValue
+        xlErrorNull = 0,
+        xlErrorValue = 15
     }
 
     /// <summary>

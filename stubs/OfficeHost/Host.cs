@@ -188,7 +188,7 @@ namespace OfficeHost
                     break;
                 case "call":
                     object result = Call(a[1], a.Skip(2).Select(Argument).ToArray());
-                    output.WriteLine(result is ADXExcelError ? ((ADXExcelError)result == ADXExcelError.xlErrNull ? "#NULL!" : "#VALUE!") : Format(result));
+                    output.WriteLine(result is ADXExcelError ? ((ADXExcelError)result == ADXExcelError.xlErrorNull ? "#NULL!" : "#VALUE!") : Format(result));
                     break;
                 case "dialog":
                     answers.Add(a.Skip(1).ToArray());
