@@ -120,8 +120,8 @@ namespace BarcodeAddin {
 				// Falls back to the first type when the saved name is empty or no longer offered
 				// because its font was removed.
 				this.adxRibbonBarcodeType.SelectedItemIndex = 0;
-				int AoB = this.adxRibbonBarcodeType.Items.Count;
-				for (int n = 0; n < AoB; n++)
+				int nItems = this.adxRibbonBarcodeType.Items.Count;
+				for (int n = 0; n < nItems; n++)
 					if (this.adxRibbonBarcodeType.Items[n].Caption == sBarcodeName) {
 						adxRibbonBarcodeType.SelectedItemIndex = n;
 						break;
@@ -306,8 +306,8 @@ namespace BarcodeAddin {
 				if (ExcelApp.ActiveSheet == null) return;
 
 				Excel.Range objRngSel = null;
-				Excel.Range objRange1 = null;
-				Excel.Range objRange2 = null;
+				Excel.Range objCell = null;
+				Excel.Range objArea = null;
 				// Screen updating is turned off while several formatting properties are set, and
 				// it is turned back on after the COM objects are released, even when the selection
 				// is not a range.
@@ -316,32 +316,32 @@ namespace BarcodeAddin {
 				try
 				{
 					objRngSel = ExcelApp.Selection as Excel.Range;
-					objRange2 = objRngSel.Areas[1];
-					objRange1 = objRange2.Cells[1, System.Type.Missing] as Excel.Range;
+					objArea = objRngSel.Areas[1];
+					objCell = objArea.Cells[1, System.Type.Missing] as Excel.Range;
 					// Measured before the cell is changed, in points, so it can be compared with
 					// RowHeight, which is also in points.
 					float barcodeHeight = CalcHeight(sFontname, fSize, sEncoded);
-					float barcodeRowHeight = Convert.ToSingle(objRange1.RowHeight);
+					float barcodeRowHeight = Convert.ToSingle(objCell.RowHeight);
 
 					// Formatting that would distort the bars is cleared before the barcode font is
 					// applied.
-					objRange1.Font.Bold = objRange1.Font.Italic = objRange1.Font.Color = 0;
-					objRange1.Font.Strikethrough = objRange1.Font.Subscript = objRange1.Font.Superscript = 0;
-					objRange1.Font.Shadow = objRange1.Font.OutlineFont = 0;
-					objRange1.Font.Underline = Excel.XlUnderlineStyle.xlUnderlineStyleNone;
-					objRange1.VerticalAlignment = Excel.XlVAlign.xlVAlignTop;
-					objRange1.Font.Name = sFontname;
-					objRange1.Font.Size = fSize;
-					objRange1.Value2 = sEncoded;
-					objRange1.Font.Color = Word.WdColor.wdColorBlack;
+					objCell.Font.Bold = objCell.Font.Italic = objCell.Font.Color = 0;
+					objCell.Font.Strikethrough = objCell.Font.Subscript = objCell.Font.Superscript = 0;
+					objCell.Font.Shadow = objCell.Font.OutlineFont = 0;
+					objCell.Font.Underline = Excel.XlUnderlineStyle.xlUnderlineStyleNone;
+					objCell.VerticalAlignment = Excel.XlVAlign.xlVAlignTop;
+					objCell.Font.Name = sFontname;
+					objCell.Font.Size = fSize;
+					objCell.Value2 = sEncoded;
+					objCell.Font.Color = Word.WdColor.wdColorBlack;
 					// The row is only ever grown, never shrunk. For example, a 40 pt barcode in a
 					// 15 pt row gives a 40 pt row, while a 12 pt barcode keeps the 15 pt row.
-					objRange1.RowHeight = Math.Max(barcodeHeight, barcodeRowHeight);
+					objCell.RowHeight = Math.Max(barcodeHeight, barcodeRowHeight);
 				}
 				finally
 				{
-					if (objRange2 != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRange2);
-					if (objRange1 != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRange1);
+					if (objArea != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objArea);
+					if (objCell != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objCell);
 					if (objRngSel != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRngSel);
 					ExcelApp.ScreenUpdating = true;
 				}
@@ -459,8 +459,8 @@ namespace BarcodeAddin {
 				if (ExcelApp.ActiveSheet == null) return;
 
 				Excel.Range objRngSel = null;
-				Excel.Range objRange1 = null;
-				Excel.Range objRange2 = null;
+				Excel.Range objCell = null;
+				Excel.Range objArea = null;
 				ExcelApp.ScreenUpdating = false;
 
 				try
@@ -469,13 +469,13 @@ namespace BarcodeAddin {
 					// Excel collections are 1-based, so both loops run from 1 to Count inclusive.
 					for (int j = 1; j <= objRngSel.Areas.Count; j++)
 					{
-						objRange2 = objRngSel.Areas[j];
-						for (int i = 1; i <= objRange2.Cells.Count; i++)
+						objArea = objRngSel.Areas[j];
+						for (int i = 1; i <= objArea.Cells.Count; i++)
 						{
-							objRange1 = objRange2.Cells[i, System.Type.Missing] as Excel.Range;
+							objCell = objArea.Cells[i, System.Type.Missing] as Excel.Range;
 							// Text is the displayed value, so numbers are encoded as formatted.
 							// For example, 0012 shown with leading zeros stays "0012".
-							sData = objRange1.Text.ToString();
+							sData = objCell.Text.ToString();
 							sDataAddon = "";
 							if (bAddon)
 							{
@@ -494,26 +494,26 @@ namespace BarcodeAddin {
 							if (sEncoded != "")
 							{
 								float barcodeHeight = CalcHeight(sFontname, fSize, sEncoded);
-								float barcodeRowHeight = Convert.ToSingle(objRange1.RowHeight);
+								float barcodeRowHeight = Convert.ToSingle(objCell.RowHeight);
 
-								objRange1.Font.Italic = objRange1.Font.Bold = objRange1.Font.Color = 0;
-								objRange1.Font.Subscript = objRange1.Font.Superscript = objRange1.Font.Strikethrough = 0;
-								objRange1.Font.Shadow = objRange1.Font.OutlineFont = 0;
-								objRange1.Font.Underline = Excel.XlUnderlineStyle.xlUnderlineStyleNone;
-								objRange1.VerticalAlignment = Excel.XlVAlign.xlVAlignTop;
-								objRange1.Font.Name = sFontname;
-								objRange1.Font.Size = fSize;
-								objRange1.Value2 = sEncoded;
-								objRange1.Font.Color = Word.WdColor.wdColorBlack;
-								objRange1.RowHeight = Math.Max(barcodeHeight, barcodeRowHeight);
+								objCell.Font.Italic = objCell.Font.Bold = objCell.Font.Color = 0;
+								objCell.Font.Subscript = objCell.Font.Superscript = objCell.Font.Strikethrough = 0;
+								objCell.Font.Shadow = objCell.Font.OutlineFont = 0;
+								objCell.Font.Underline = Excel.XlUnderlineStyle.xlUnderlineStyleNone;
+								objCell.VerticalAlignment = Excel.XlVAlign.xlVAlignTop;
+								objCell.Font.Name = sFontname;
+								objCell.Font.Size = fSize;
+								objCell.Value2 = sEncoded;
+								objCell.Font.Color = Word.WdColor.wdColorBlack;
+								objCell.RowHeight = Math.Max(barcodeHeight, barcodeRowHeight);
 							}
 						}
 					}
 				}
 				finally
 				{
-					if (objRange2 != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRange2);
-					if (objRange1 != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRange1);
+					if (objArea != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objArea);
+					if (objCell != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objCell);
 					if (objRngSel != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(objRngSel);
 					ExcelApp.ScreenUpdating = true;
 				}
@@ -565,14 +565,14 @@ namespace BarcodeAddin {
 		/// </summary>
 		private float CalcHeight(string sFontname, double fSize, string sEncoded)
 		{
-			var sansSerifFont = new System.Drawing.Font(sFontname, (float)fSize, System.Drawing.FontStyle.Regular);
+			var barcodeFont = new System.Drawing.Font(sFontname, (float)fSize, System.Drawing.FontStyle.Regular);
 			System.Drawing.Image fakeImage = new System.Drawing.Bitmap(1, 1);
 			var graphics = System.Drawing.Graphics.FromImage(fakeImage);
 			graphics.PageUnit = System.Drawing.GraphicsUnit.Point;
-			float barcodeHeight = graphics.MeasureString(sEncoded, sansSerifFont).Height;
+			float barcodeHeight = graphics.MeasureString(sEncoded, barcodeFont).Height;
 			fakeImage.Dispose();
 			graphics.Dispose();
-			sansSerifFont.Dispose();
+			barcodeFont.Dispose();
 			return barcodeHeight;
 		}
 		#endregion
