@@ -282,7 +282,6 @@ namespace Barcoder
         {
             if (bLoadOK)
             {
-                string sBarcodeType = Barcoder.Properties.Settings.Default.BarcodeType;
                 // FindString is a case-insensitive prefix match. It returns -1 when the saved
                 // type's font is no longer installed.
                 int nIndex = cbBarcodeType.FindString(Barcoder.Properties.Settings.Default.BarcodeType);
@@ -354,7 +353,7 @@ namespace Barcoder
 
         private void tbDataIn_TextChanged(object sender, System.EventArgs e)
         {
-            string tempstr = "";
+            string sEncoded = "";
             // Empty input clears the output and preview before the encoder is touched.
             if (tbDataIn.Text.Length == 0)
             {
@@ -373,21 +372,21 @@ namespace Barcoder
                     MyMethodInfo = typeof(BarcodeCode128).GetMethod(sEncodeHRFunc);
                 }
                 object[] parameters = { tbDataIn.Text };
-                tempstr = MyMethodInfo.Invoke(bcLive, parameters).ToString();
+                sEncoded = MyMethodInfo.Invoke(bcLive, parameters).ToString();
 
             }
             else if (tbDataAddon.Text != "")
             {
-                tempstr = bcLive.encodeAddon(tbDataIn.Text, tbDataAddon.Text, bReadable, bCheckDigit, bMaskBearer);
+                sEncoded = bcLive.encodeAddon(tbDataIn.Text, tbDataAddon.Text, bReadable, bCheckDigit, bMaskBearer);
             }
             else
             {
-                tempstr = bcLive.encode(tbDataIn.Text, bReadable, bCheckDigit, bMaskBearer);
+                sEncoded = bcLive.encode(tbDataIn.Text, bReadable, bCheckDigit, bMaskBearer);
             }
             // An empty result means the encoder rejected the data. The output box then shows the
             // error, while the preview gets an empty string, which disables copy and save.
-            tbDataOut.Text = (tempstr == "") ? bcLive.getLastError() : tempstr;
-            rtbPreview.Text = tempstr;
+            tbDataOut.Text = (sEncoded == "") ? bcLive.getLastError() : sEncoded;
+            rtbPreview.Text = sEncoded;
             // Refresh forces the font to be reapplied to the new text even when the font name is
             // unchanged.
             updatePreview(true);
@@ -795,7 +794,7 @@ namespace Barcoder
             // PNG keeps a transparent background. JPEG has no alpha channel, so it gets white.
             graphics.Clear((iFormat == ImageFormat.Png) ? Color.Transparent : Color.White);
             Brush myBlackBrush = new SolidBrush(Color.Black);
-            graphics.DrawString(rtbPreview.Text, displaypreview, myBlackBrush, (float)nMargin, (float)nMargin);
+            graphics.DrawString(rtbPreview.Text, displaypreview, myBlackBrush, nMargin, nMargin);
             graphics.Save();
             myBlackBrush.Dispose();
             graphics.Dispose();
@@ -832,7 +831,7 @@ namespace Barcoder
         private void contextMenuStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             ToolStripItem selectedItem = e.ClickedItem;
-            string tempstr = "";
+            string sToken = "";
             int i;
             i = System.Array.IndexOf(sControl, selectedItem.Text);
             if (i != -1)
@@ -840,7 +839,7 @@ namespace Barcoder
                 // For entries 0 to 31, the sControl index equals the ASCII code, so "CR" at index
                 // 13 inserts "~013". DEL sits at index 32 but stands for code 127, so it is mapped
                 // separately.
-                tempstr = (i == System.Array.IndexOf(sControl, "DEL")) ? "~127" : "~" + i.ToString("D3");
+                sToken = (i == System.Array.IndexOf(sControl, "DEL")) ? "~127" : "~" + i.ToString("D3");
             }
             else
             {
@@ -848,18 +847,18 @@ namespace Barcoder
                 {
                     // Function codes and set switches are inserted as caret tokens for the encoder
                     // to interpret.
-                    case "FNC1": tempstr = "^F1"; break;
-                    case "FNC2": tempstr = "^F2"; break;
-                    case "FNC3": tempstr = "^F3"; break;
-                    case "FNC4": tempstr = "^F4"; break;
-                    case "Code A": tempstr = "^CA"; break;
-                    case "Code B": tempstr = "^CB"; break;
-                    case "Code C": tempstr = "^CC"; break;
-                    case "Shift": tempstr = "^SH"; break;
+                    case "FNC1": sToken = "^F1"; break;
+                    case "FNC2": sToken = "^F2"; break;
+                    case "FNC3": sToken = "^F3"; break;
+                    case "FNC4": sToken = "^F4"; break;
+                    case "Code A": sToken = "^CA"; break;
+                    case "Code B": sToken = "^CB"; break;
+                    case "Code C": sToken = "^CC"; break;
+                    case "Shift": sToken = "^SH"; break;
                     default: break;
                 }
             }
-            if (tempstr != "")
+            if (sToken != "")
             {
                 // The token replaces any selected text or is inserted at the caret. For example,
                 // with "ABC" and "B" selected (start 1, length 1), the result is "A" + token +
@@ -868,15 +867,15 @@ namespace Barcoder
                 int nSL = tbDataIn.SelectionLength;
                 if (tbDataIn.SelectionLength > 0)
                 {
-                    tbDataIn.Text = tbDataIn.Text.Substring(0, nSS) + tempstr + tbDataIn.Text.Substring(nSS + nSL, tbDataIn.Text.Length - nSS - nSL);
+                    tbDataIn.Text = tbDataIn.Text.Substring(0, nSS) + sToken + tbDataIn.Text.Substring(nSS + nSL, tbDataIn.Text.Length - nSS - nSL);
                 }
                 else
                 {
-                    tbDataIn.Text = tbDataIn.Text.Insert(tbDataIn.SelectionStart, tempstr);
+                    tbDataIn.Text = tbDataIn.Text.Insert(tbDataIn.SelectionStart, sToken);
                 }
                 // Assigning Text re-encodes and moves the caret to the start, so it is put back
                 // just after the inserted token.
-                tbDataIn.SelectionStart = nSS + tempstr.Length;
+                tbDataIn.SelectionStart = nSS + sToken.Length;
             }
         }
 
@@ -968,7 +967,6 @@ namespace Barcoder
             if (openFileInput.ShowDialog() == DialogResult.OK)
             {
                 String sLocalFilename = openFileInput.FileName;
-                FileInfo f = new FileInfo(sLocalFilename);
                 tbInFile.Text = sLocalFilename;
 
                 if (tbOutFile.Text == "")
@@ -989,7 +987,6 @@ namespace Barcoder
             if (openFileOutput.ShowDialog() == DialogResult.OK)
             {
                 String sLocalFilename = openFileOutput.FileName;
-                FileInfo f = new FileInfo(sLocalFilename);
                 tbOutFile.Text = sLocalFilename;
             }
         }
