@@ -371,7 +371,7 @@ namespace Alvitia.Barcodes
 
 			int num;
 			string sData1 = sData;
-			string buildData = "";
+			string sCheck = "";
 
 			// build the check value as we go
 
@@ -419,11 +419,11 @@ namespace Alvitia.Barcodes
 			} // for
 
 			index = (checksum + modOffset) % 103;
-			buildData = getUnicodeChar(getCheckCode(index, bWithText));
+			sCheck = getUnicodeChar(getCheckCode(index, bWithText));
 
 			// assemble final encoded string
 
-			sText = sStartChar + sEAN + sText + buildData + sStopChar;
+			sText = sStartChar + sEAN + sText + sCheck + sStopChar;
 			return sText;
 		} // SetCHR
 

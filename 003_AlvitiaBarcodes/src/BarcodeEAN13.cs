@@ -99,12 +99,12 @@ namespace Alvitia.Barcodes
             {
                 // Pattern per leading digit: "A" keeps the digit character, "B" maps it to 'a'
                 // plus the digit, e.g. 3 becomes 'd'.
-                string[] sArrayLen = new string[] { "AAAAA", "ABABB", "ABBAB", "ABBBA", "BAABB", "BBAAB", "BBBAA", "BABAB", "BABBA", "BBABA" };
+                string[] sPatterns = new string[] { "AAAAA", "ABABB", "ABBAB", "ABBBA", "BAABB", "BBAAB", "BBBAA", "BABAB", "BABBA", "BBABA" };
 
-                string sChr = sArrayLen[n];
+                string sPattern = sPatterns[n];
                 for (int i = 0; i < 5; i++)
                 {
-                    if (sChr.Substring(i, 1) == "A")
+                    if (sPattern.Substring(i, 1) == "A")
                         sEncoded += sData.Substring(i + 2, 1);
                     else
                         sEncoded += ((char)(97 + int.Parse(sData.Substring(i + 2, 1)))).ToString();
