@@ -21,7 +21,7 @@ namespace BarcodeXLLEAN8
 			{
 				get
 				{
-				    return (XLLModule)XLLModule.CurrentInstance;
+				    return XLLModule.CurrentInstance;
 				}
 			}
 
